@@ -1,0 +1,99 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Casts a short ray downward from an offset point and ends the level when it touches a "crash"
+/// surface.
+/// </summary>
+public class bottomRaycast : MonoBehaviour {
+
+	private RaycastHit hit;
+	private RaycastHit lefthit;
+	private RaycastHit ritehit;
+	private RaycastHit backhit;
+	
+	private Ray ray;
+	
+	public Vector3 frontoffSets;
+	public Vector3 leftoffSets;
+	public Vector3 riteoffSets;
+	public Vector3 backoffSets;
+	
+	public GameObject Effect;
+	public GameObject fighter;
+	
+	
+	// Use this for initialization
+	void Start () 
+	{
+		
+	}
+	
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+		
+
+		// The name says "right", but the vector points down, 1.5 units long in local space.
+		Vector3 right = transform.TransformDirection(Vector3.down*1.5f);
+		// The offset is added in world space, so it does not turn when the object rotates.
+		Debug.DrawRay(transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), right, Color.red);
+		if(Physics.Raycast((transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z)) , right, out hit, 1.5f))
+		{
+			
+			// A contact that lasts several frames runs Dead again and starts another fail
+			// coroutine each time.
+			if( hit.collider.tag == "crash")
+			{
+				fighter.GetComponent<Rigidbody>().isKinematic=true;
+				Dead();
+				StartCoroutine("Dai_Fail");
+				
+			}
+			
+		}
+
+}
+
+	/// <summary>
+	/// The 1 s delay runs before timeScale is set to 0, so the explosion can play out before the
+	/// fail dialog appears.
+	/// </summary>
+	IEnumerator Dai_Fail()
+	{
+		yield return new WaitForSeconds(1.0f);
+		Time.timeScale=0;
+		GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+		
+		
+	}
+
+	void Dead()
+	{
+		// The effect inherits the vehicle's velocity and gets a random spin. Torque is added only
+		// when both objects have rigidbodies.
+		if(Effect && fighter)
+		{
+			GameObject efk = (GameObject)Instantiate(Effect, fighter.transform.position,  fighter.transform.rotation);
+			if(fighter.GetComponent<Rigidbody>()  && efk.GetComponent<Rigidbody>())
+			{
+			efk.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
+			efk.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
+			}
+		}
+
+
+		// dissable car body
+		fighter.transform.GetChild(2).gameObject.SetActive(false);
+		// Needs fighter to have at least four children, because children 2 and 3 are hidden as the
+		// visible body.
+		fighter.transform.GetChild(3).gameObject.SetActive(false);
+	}
+
+
+		
+
+	
+}
