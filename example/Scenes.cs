@@ -160,6 +160,9 @@ public static class Scenes
 		foreach (var part in new[] { "model", "wheel1", "wheel2", "rider" }) Obj(part, bike.transform);
 		time.Roboot = start.robot = dialogs.robot = robot1;
 		time.Car = dialogs.car = car;
+		var targets = camObj.AddComponent<CameraTargets>();
+		targets.tar = robot2.transform;
+		targets.offset = new Vector3(0, 5, -10);
 
 		var des1 = Obj("des1");
 		Box("des1Cube", 0, -500, des1.transform, 80);

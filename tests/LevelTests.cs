@@ -22,4 +22,21 @@ public class LevelTests
 		Assert.True(TimeController.isGamePaused);
 		Assert.Equal(0f, Time.timeScale);
 	}
+
+	[Fact]
+	public void Des1CubeHandsOverToTheSecondRobotAndTheCameraFollowsIt()
+	{
+		var cam = StartLevel1();
+		cam.SendMessage("carConvertion");
+		string errors = Play.Errors(() =>
+			GameObject.Find("car1").SendMessage("OnTriggerEnter", GameObject.Find("des1Cube").GetComponent<Collider>()));
+		Play.Frames(1);
+
+		var robot2 = GameObject.Find("robot2");
+		Assert.Equal("", errors);
+		Assert.Same(robot2, cam.GetComponent<JoystickEvent>().roboot);
+		Assert.Equal(robot2.transform.position + new Vector3(0, 5, -10), cam.transform.position);
+		Assert.True(cam.GetComponent<Camera>().enabled);
+		Assert.Null(GameObject.Find("car1"));
+	}
 }
