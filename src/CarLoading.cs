@@ -372,8 +372,6 @@ public class CarLoading : MonoBehaviour {
 			robot.SetActive(true);
 			
 			StartCoroutine("showSuccessDailog");
-			
-			transform.gameObject.SetActive(false);
 		}
 	}
 	

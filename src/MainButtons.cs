@@ -13,9 +13,10 @@ public class MainButtons : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Empty, so a button wired to this does nothing.
+	/// Loads the level selection, scene 2, as the main menu's play button does.
 	/// </summary>
 	public void Btn_Play()
 	{
+		Application.LoadLevel(2);
 	}
 }
