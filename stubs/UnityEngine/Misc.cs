@@ -50,7 +50,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
-		internal string playing;
 
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
@@ -65,13 +64,9 @@ namespace UnityEngine
 
 		public bool Play(string animation)
 		{
-			if (!clips.ContainsKey(animation))
-			{
-				Debug.Log("The animation state " + animation + " could not be played because it couldn't be found!");
-				return false;
-			}
-			playing = animation;
-			return true;
+			if (clips.ContainsKey(animation)) return true;
+			Debug.Log("The animation state " + animation + " could not be played because it couldn't be found!");
+			return false;
 		}
 
 		public void CrossFade(string animation) { Play(animation); }

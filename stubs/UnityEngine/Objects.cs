@@ -284,11 +284,10 @@ namespace UnityEngine
 	{
 		internal Transform parentTransform;
 		Vector3 local;
-		Quaternion localRot = Quaternion.identity;
+		internal Quaternion localRotation = Quaternion.identity;
 
 		public Vector3 localScale = new Vector3(1, 1, 1);
 		public Vector3 localPosition { get { return local; } set { local = value; } }
-		internal Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 
 		internal Vector3 lossyScale
 		{
@@ -313,8 +312,8 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
-			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
@@ -337,7 +336,7 @@ namespace UnityEngine
 		/// <summary>Turns by the given degrees about the object's own axes.</summary>
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
+			localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }

@@ -42,9 +42,8 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public Vector3 velocity;
-		internal Vector3 torque;
-
-		public void AddTorque(Vector3 torque) { this.torque = this.torque + torque; }
+		/// <summary>No physics simulation: the body does not turn.</summary>
+		public void AddTorque(Vector3 torque) { }
 	}
 
 	public class Camera : Behaviour
