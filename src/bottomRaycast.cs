@@ -43,13 +43,14 @@ public class bottomRaycast : MonoBehaviour {
 		if(Physics.Raycast((transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z)) , right, out hit, 1.5f))
 		{
 			
-			// A contact that lasts several frames runs Dead again and starts another fail
-			// coroutine each time.
+			// The check turns itself off after a crash, so a contact that lasts several frames
+			// runs Dead and starts the fail coroutine once.
 			if( hit.collider.tag == "crash")
 			{
 				fighter.GetComponent<Rigidbody>().isKinematic=true;
 				Dead();
 				StartCoroutine("Dai_Fail");
+				enabled = false;
 				
 			}
 			

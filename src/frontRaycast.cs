@@ -39,13 +39,14 @@ public class frontRaycast : MonoBehaviour {
 		if(Physics.Raycast((transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z)),forward, out hit, 20))
 		{
 			
-			// Unlike the downward check, this hit runs Dead but does not start Dai_Fail. It can
-			// fire again on each frame the hit lasts.
+			// Unlike the downward check, this hit runs Dead but does not start Dai_Fail. The check
+			// then turns itself off, so Dead runs once.
 			if( hit.collider.tag == "crash")
 			{
 				fighter.GetComponent<Rigidbody>().isKinematic=true;
 				print ("ho gay.....");
 				Dead();
+				enabled = false;
 				
 			}
 

@@ -35,9 +35,9 @@ public class leftRaycast : MonoBehaviour {
             {
                 fighter.GetComponent<Rigidbody>().isKinematic = true;
                 Dead();
-                // Runs on every frame the ray hits, so several Dai_Fail coroutines may be queued
-                // before time stops.
+                // The check then turns itself off, so only one Dai_Fail is queued.
                 StartCoroutine("Dai_Fail");
+                enabled = false;
             }
 
         }

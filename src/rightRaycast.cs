@@ -37,9 +37,9 @@ public class rightRaycast : MonoBehaviour {
 							Dead();
 		
 
-		// This runs again on every frame the ray still hits, so several fail coroutines can be
-		// queued.
+		// The check then turns itself off, so only one fail coroutine is queued.
 		StartCoroutine("Dai_Fail");
+		enabled = false;
 							
 						}
 					} 

@@ -32,8 +32,9 @@ public class topRaycas : MonoBehaviour {
 							Dead();
 		
 
-		// Keeps queuing the fail sequence on every frame the ray hits.
+		// The check then turns itself off, so the fail sequence is queued once.
 		StartCoroutine("Dai_Fail");
+		enabled = false;
 						}
 					} 
     }

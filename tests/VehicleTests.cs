@@ -233,11 +233,15 @@ public class VehicleTests
 			Play.Frames(12);
 			Assert.Equal(at < length, f.GetComponent<Rigidbody>().isKinematic);
 			Assert.Equal(at < length && fails, Shown("failed"));
+			if (at > length) continue;
+			GameObject.Find("Effect(Clone)").name = "first";
+			Play.Frames(3);
+			Assert.Null(GameObject.Find("Effect(Clone)"));
 		}
 	}
 
 	[Fact]
-	public void EachCrashRayReachesItsLengthAndAllButFrontFail()
+	public void EachCrashRayReachesItsLengthExplodesOnceAndAllButFrontFail()
 	{
 		Reach<bottomRaycast>(Vector3.down, 1.5f, true);
 		Reach<frontRaycast>(Vector3.forward, 20, false);
