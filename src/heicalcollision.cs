@@ -179,9 +179,6 @@ public class heicalcollision : MonoBehaviour {
         {
             Debug.Log("Car Collided with the box!");
         }
-        // The first-stop names overlap with the Parking2 list below for Parking232 and
-        // Parking1lvl3 to 9. A trigger with one of those names runs both blocks, so the Parking2
-        // block's snap to parkingRef2 and parkingcounter 2 win.
         if (col.GetComponent<Collider>().name == "Parking" || col.GetComponent<Collider>().name == "Parking232" || col.GetComponent<Collider>().name == "Parking1lvl3" || col.GetComponent<Collider>().name == "Parking1lvl4" || col.GetComponent<Collider>().name == "Parking1lvl5" || col.GetComponent<Collider>().name == "Parking1lvl6" || col.GetComponent<Collider>().name == "Parking1lvl7" || col.GetComponent<Collider>().name == "Parking1lvl8" || col.GetComponent<Collider>().name == "Parking1lvl9")
         {
             headlights.SetActive(false);
@@ -217,7 +214,7 @@ public class heicalcollision : MonoBehaviour {
 			transform.position = new Vector3(parkingRef.transform.position.x, transform.position.y, parkingRef.transform.position.z);
 			transform.rotation = parkingRef.transform.rotation;
 		}
-        if (col.GetComponent<Collider>().name == "Parking2" || col.GetComponent<Collider>().name == "Parking232" || col.GetComponent<Collider>().name == "Parking1lvl3" || col.GetComponent<Collider>().name == "Parking1lvl4" || col.GetComponent<Collider>().name == "Parking1lvl5" || col.GetComponent<Collider>().name == "Parking1lvl6" || col.GetComponent<Collider>().name == "Parking1lvl7" || col.GetComponent<Collider>().name == "Parking1lvl8" || col.GetComponent<Collider>().name == "Parking1lvl9"){
+        if (col.GetComponent<Collider>().name == "Parking2"){
             col.GetComponent<Collider>().gameObject.SetActive(false);
            transform.GetComponent<Rigidbody>().isKinematic = true;
             cartitlecontrolbutton.SetActive(false);

@@ -127,6 +127,10 @@ public class PizzaTests
 		Play.Frames(50);
 		Assert.True(h.lady.activeSelf);
 		Assert.False(h.juices2.activeSelf || h.car.activeSelf || Frozen(h));
+
+		h.parkingRef.transform.position = new Vector3(7, 9, 7);
+		Enter(h, Thing("Parking1lvl3"));
+		Assert.Equal((new Vector3(7, 0, 7), 1), (h.transform.position, heicalcollision.parkingcounter));
 	}
 
 	[Fact]
