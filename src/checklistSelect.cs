@@ -24,8 +24,8 @@ public class checklistSelect : MonoBehaviour {
 	public static int countMediumpiza;
 	public static int countlargepiza;
 	/// <summary>
-	/// Static, so the starting cash is written only once per app run and not on each scene load. A
-	/// new run writes 500 again over any saved value.
+	/// Static, so the starting values are written only once per app run and not on each scene load.
+	/// The starting cash is written only when none is saved.
 	/// </summary>
 	static bool cashcheck =false ;
 	private int counter;
@@ -43,7 +43,7 @@ public class checklistSelect : MonoBehaviour {
 		// The expense is cleared every time the scene loads.
 		PlayerPrefs.SetInt ("expns", (int)0);
 		if (cashcheck == false) {
-			PlayerPrefs.SetInt ("myCash", (int)500);
+			if (!PlayerPrefs.HasKey ("myCash")) PlayerPrefs.SetInt ("myCash", (int)500);
 			PlayerPrefs.SetInt ("levelbonus", (int)100);
 			cbalance.text=PlayerPrefs.GetInt("myCash").ToString();
 			cashcheck=true; 

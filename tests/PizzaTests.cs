@@ -52,10 +52,11 @@ public class PizzaTests
 	}
 
 	[Fact]
-	public void StartingCashIsWrittenOncePerRunAndCountsAndExpenseResetEachLoad()
+	public void StartingCashIsWrittenOnlyWhenNoneIsSavedAndCountsAndExpenseResetEachLoad()
 	{
-		typeof(checklistSelect).GetField("cashcheck", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		PlayerPrefs.SetInt("myCash", 7);
+		var newRun = typeof(checklistSelect).GetField("cashcheck", BindingFlags.NonPublic | BindingFlags.Static);
+		newRun.SetValue(null, false);
+		((System.Collections.IDictionary)typeof(PlayerPrefs).GetField("ints", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Remove("myCash");
 		PlayerPrefs.SetInt("expns", 3);
 		checklistSelect.countlargepiza = 4;
 		var list = Checklist();
@@ -65,6 +66,9 @@ public class PizzaTests
 		PlayerPrefs.SetInt("expns", 3);
 		Checklist();
 		Assert.Equal((42, 0), (PlayerPrefs.GetInt("myCash"), PlayerPrefs.GetInt("expns")));
+		newRun.SetValue(null, false);
+		list = Checklist();
+		Assert.Equal((42, "42"), (PlayerPrefs.GetInt("myCash"), list.cbalance.text));
 	}
 
 	/// <summary>The player's car with three lives, dialogs and a pause button.</summary>

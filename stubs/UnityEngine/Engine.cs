@@ -156,6 +156,7 @@ namespace UnityEngine
 
 		/// <summary>0 when the key was never set.</summary>
 		public static int GetInt(string key) { return ints.TryGetValue(key, out int value) ? value : 0; }
+		public static bool HasKey(string key) { return ints.ContainsKey(key); }
 		public static void SetInt(string key, int value) { ints[key] = value; }
 	}
 
