@@ -9,8 +9,8 @@ public class s : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Calls Play every frame, which restarts the clip from the beginning each time.
-		GetComponent<AudioSource>().Play();
+		// Starts the clip again only once it has ended, so it plays through and repeats.
+		if (!GetComponent<AudioSource>().isPlaying) GetComponent<AudioSource>().Play();
 	}
 
 
