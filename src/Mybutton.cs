@@ -7,7 +7,7 @@ public class Mybutton : MonoBehaviour
 	private Ray ray;
 	void Start()
 	{
-		mybutton = new Mybutton ();
+		mybutton = this;
 	}
 	/// <summary>
 	/// True only when the mouse ray's first hit is exactly this object. A hit on a child or on

@@ -8,6 +8,7 @@ public class PathShow: MonoBehaviour {
 	{
 		// Re-read on every redraw, so reordering the children changes the drawn path.
 		AllPaths = GetComponentsInChildren<Transform> ();
+		Gizmos.color = Cgizmoz;
 		for(int i = 0; i<AllPaths.Length; i++)
 		{
 			if(i >1 && AllPaths[i] != transform)

@@ -129,10 +129,10 @@ public class heicalcollision : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (TimeController.levelCompl)
+        if (TimeController.levelCompl && !b)
         {
-            // Update runs every frame while levelCompl is true, so a new enim coroutine starts
-            // each frame until timeScale reaches 0.
+            // b keeps enim to one start while levelCompl stays true.
+            b = true;
             StartCoroutine("enim");
 
         }

@@ -178,6 +178,7 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
+		public static Color color = Color.white;
 		public static void DrawLine(Vector3 from, Vector3 to) { Console.WriteLine("Gizmos.DrawLine " + from + " " + to); }
 	}
 }
