@@ -70,7 +70,7 @@ void Update () {
 			loading.SetActive(true);
 
 			// The clicked collider's name must match a scene name.
-			Application.LoadLevel((string)(hit.collider.name));
+			Application.LoadLevel(hit.collider.name);
 		}
 		else
 		{

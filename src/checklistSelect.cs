@@ -41,10 +41,10 @@ public class checklistSelect : MonoBehaviour {
 		countlargepiza=0;
 		
 		// The expense is cleared every time the scene loads.
-		PlayerPrefs.SetInt ("expns", (int)0);
+		PlayerPrefs.SetInt ("expns", 0);
 		if (cashcheck == false) {
-			if (!PlayerPrefs.HasKey ("myCash")) PlayerPrefs.SetInt ("myCash", (int)500);
-			PlayerPrefs.SetInt ("levelbonus", (int)100);
+			if (!PlayerPrefs.HasKey ("myCash")) PlayerPrefs.SetInt ("myCash", 500);
+			PlayerPrefs.SetInt ("levelbonus", 100);
 			cbalance.text=PlayerPrefs.GetInt("myCash").ToString();
 			cashcheck=true; 
 		}

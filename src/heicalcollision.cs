@@ -461,7 +461,7 @@ public class heicalcollision : MonoBehaviour {
         expenseval.text = checklistSelect.countsmallpiza.ToString();
         curentbalval.text = checklistSelect.countMediumpiza.ToString();
         totalbalval.text = checklistSelect.countlargepiza.ToString();
-        lvlbonusval.text = totalnetamount + ("  $").ToString();
+        lvlbonusval.text = totalnetamount + "  $";
     }
     IEnumerator hummercar1control()
 	{
