@@ -57,8 +57,8 @@ public class Level2 : MonoBehaviour {
 			joyStcik.SetActive(true);
 			carBtn.SetActive(true);
 			
-			GameObject frontGas = transform.transform.GetChild(0).gameObject;
-			GameObject back = transform.transform.GetChild(3).gameObject;
+			GameObject frontGas = transform.GetChild(0).gameObject;
+			GameObject back = transform.GetChild(3).gameObject;
 			frontGas.SetActive(false);
 			back.SetActive(false);
 

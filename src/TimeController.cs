@@ -418,7 +418,7 @@ public class TimeController : MonoBehaviour {
 		
 		carCam.SetActive(false);
 		
-		Roboot.transform.position=new Vector3(Car.transform.position.x,Car.transform.position.y,Car.transform.position.z);
+		Roboot.transform.position=Car.transform.position;
 		Roboot.transform.rotation=Car.transform.rotation;
 		
 		gas.GetComponent<UnityEngine.UI.Image>().enabled=false;

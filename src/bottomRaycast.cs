@@ -39,8 +39,8 @@ public class bottomRaycast : MonoBehaviour {
 		// The name says "right", but the vector points down, 1.5 units long in local space.
 		Vector3 right = transform.TransformDirection(Vector3.down*1.5f);
 		// The offset is added in world space, so it does not turn when the object rotates.
-		Debug.DrawRay(transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), right, Color.red);
-		if(Physics.Raycast((transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z)) , right, out hit, 1.5f))
+		Debug.DrawRay(transform.position + frontoffSets, right, Color.red);
+		if(Physics.Raycast(transform.position + frontoffSets, right, out hit, 1.5f))
 		{
 			
 			// The check turns itself off after a crash, so a contact that lasts several frames

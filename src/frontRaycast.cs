@@ -35,8 +35,8 @@ public class frontRaycast : MonoBehaviour {
 		// The drawn ray is 15 units long, but the cast reaches 20, so hits can register past the
 		// visible line.
 		Vector3 forward = transform.TransformDirection(Vector3.forward*15);
-		Debug.DrawRay(transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward,Color.red);
-		if(Physics.Raycast((transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z)),forward, out hit, 20))
+		Debug.DrawRay(transform.position + frontoffSets,forward,Color.red);
+		if(Physics.Raycast(transform.position + frontoffSets,forward, out hit, 20))
 		{
 			
 			// Unlike the downward check, this hit runs Dead but does not start Dai_Fail. The check

@@ -27,9 +27,9 @@ public class leftRaycast : MonoBehaviour {
         // TransformDirection keeps the ray relative to the object's rotation. The ×15 length
         // matches the Raycast max distance.
         Vector3 fhit = transform.TransformDirection(Vector3.left * 15);
-        Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fhit, Color.red);
+        Debug.DrawRay(transform.position + frontoffSets, fhit, Color.red);
         // The offset is added in world space, so it does not rotate with the object.
-        if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fhit, out hit, 15))
+        if (Physics.Raycast(transform.position + frontoffSets, fhit, out hit, 15))
         {
             if (hit.collider.tag == "crash")
             {

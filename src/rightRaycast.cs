@@ -21,11 +21,11 @@ public class rightRaycast : MonoBehaviour {
 	void Update () 
 	{
 		var right = transform.TransformDirection(Vector3.right * 15);
-						Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), right, Color.red);
+						Debug.DrawRay(transform.position + frontoffSets, right, Color.red);
 						
 				  // The offset is added in world space, so it does not turn with the object, while
 				  // the ray direction does.
-				  if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), right, out hit,15))
+				  if (Physics.Raycast(transform.position + frontoffSets, right, out hit,15))
 					{
 						if (hit.collider.tag == "crash")
 						{

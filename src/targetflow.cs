@@ -12,6 +12,6 @@ public class targetflow : MonoBehaviour {
 	void Update () 
 	{
 		// Follows the target on X and Z only, keeping its own height.
-		transform.position = new Vector3(target.transform.position.x,transform.position.y,target.transform.position.z);
+		transform.position = new Vector3(target.position.x,transform.position.y,target.position.z);
 	}
 }

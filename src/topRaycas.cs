@@ -20,10 +20,10 @@ public class topRaycas : MonoBehaviour {
 	void Update () 
 	{
 	var up = transform.TransformDirection(Vector3.up * 8);
-					Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), up, Color.red);
+					Debug.DrawRay(transform.position + frontoffSets, up, Color.red);
 			  	// The offset is in world space while the ray direction follows the object's
 			  	// rotation.
-			  	if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), up, out hit,8))
+			  	if (Physics.Raycast(transform.position + frontoffSets, up, out hit,8))
 					{
 						if (hit.collider.tag == "crash")
 						{
