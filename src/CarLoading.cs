@@ -75,23 +75,23 @@ public class CarLoading : MonoBehaviour {
 
 		// The two height cubes toggle each other. Hitting one hides it and shows the other, so the
 		// camera height alternates between 1 and 2 as the car passes them in turn.
-		if (col.GetComponent<Collider>().tag == "heightCube") 
+		if (col.tag == "heightCube") 
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			heightcube2.SetActive(true);
 			carCam.GetComponent<RCCCarCamera>().height=1f;
 		}
-		else if(col.GetComponent<Collider>().tag == "heightCube2")
+		else if(col.tag == "heightCube2")
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			heightcube1.SetActive(true);
 			carCam.GetComponent<RCCCarCamera>().height=2f;
 		}
 
 		// Cubes are matched by object name, so the scene objects must keep exactly these names.
-		if(col.GetComponent<Collider>().name == "des1Cube" )
+		if(col.name == "des1Cube" )
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			
 			Debug.Log ("Car Collided with the box!");
 			
@@ -161,9 +161,9 @@ public class CarLoading : MonoBehaviour {
 			// again.
 			transform.gameObject.SetActive(false);
 		}
-		else if(col.GetComponent<Collider>().name == "des2Cube")
+		else if(col.name == "des2Cube")
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			
 			Debug.Log ("Car2 Collided with the box!");
 			
@@ -222,7 +222,7 @@ public class CarLoading : MonoBehaviour {
 			         || Application.loadedLevel == 15
 			         || Application.loadedLevel == 16) 
 			{
-				col.GetComponent<Collider>().gameObject.SetActive (false);
+				col.gameObject.SetActive (false);
 				
 				RadarSystem policeRobotBikeRadarScript = policeRobotBike.GetComponent<RadarSystem>();
 				policeRobotBikeRadarScript.enabled = false;
@@ -277,9 +277,9 @@ public class CarLoading : MonoBehaviour {
 				transform.gameObject.SetActive(false);
 			}
 		}
-		else if(col.GetComponent<Collider>().name == "des3Cube")
+		else if(col.name == "des3Cube")
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			
 			RadarSystem whitePoliceCarRadarScript = whitePoliceCar.GetComponent<RadarSystem>();
 			whitePoliceCarRadarScript.enabled = false;
@@ -341,9 +341,9 @@ public class CarLoading : MonoBehaviour {
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar3");
 			transform.gameObject.SetActive(false);
 		}
-		else if(col.GetComponent<Collider>().name == "des4Cube")
+		else if(col.name == "des4Cube")
 		{
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
 			
 			RadarSystem yellowPoliceCarRadarScript = yellowPoliceCar.GetComponent<RadarSystem>();
 			yellowPoliceCarRadarScript.enabled = false;

@@ -21,9 +21,9 @@ public class Level2 : MonoBehaviour {
 	/// from repeating the truck-to-robot swap.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
-		if (col.GetComponent<Collider> ().name == "truckDesCube") {
+		if (col.name == "truckDesCube") {
 
-			col.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			// Kinematic freezes the truck where it stopped, so physics no longer moves it.
 			transform.GetComponent<Rigidbody>().isKinematic = true;
 			gas.GetComponent<Image>().enabled = false;

@@ -19,9 +19,9 @@ public class PlaneController : MonoBehaviour {
 	/// after 2 s.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
-		if (col.GetComponent<Collider> ().name == "truckDesCube") {
+		if (col.name == "truckDesCube") {
 			
-			col.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			des.SetActive(false);
 			transform.GetComponent<Rigidbody>().isKinematic = true;
 		

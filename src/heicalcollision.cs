@@ -139,7 +139,7 @@ public class heicalcollision : MonoBehaviour {
     }
     void OnTriggerExit(Collider col)
     {
-        if(col.GetComponent<Collider>().tag == "hurdlestand")
+        if(col.tag == "hurdlestand")
         {
             GameObject.FindWithTag("hurdle").GetComponent<Animation>().Play("hurdles2");
         }
@@ -147,43 +147,43 @@ public class heicalcollision : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.GetComponent<Collider>().tag == "hurdlestand")
+        if (col.tag == "hurdlestand")
         {
             GameObject.FindWithTag("hurdle").GetComponent<Animation>().Play("hurdles1");
         }
 
-        if (col.GetComponent<Collider>().tag == "cars")
+        if (col.tag == "cars")
         {
             // Freezing the body before the fail coroutine stops the car from being pushed further
             // by the traffic car it hit.
             transform.GetComponent<Rigidbody>().isKinematic = true;
-            col.GetComponent<Collider>().gameObject.GetComponent<CharterScript>().enabled = false;
+            col.gameObject.GetComponent<CharterScript>().enabled = false;
             StartCoroutine("levelFailed");
         }
 
-        if (col.GetComponent<Collider>().tag == "enter1")
+        if (col.tag == "enter1")
         {
             GameObject.FindWithTag("rod").GetComponent<Animation>().Play();
         }
 
-        if (col.GetComponent<Collider>().tag == "enter2")
+        if (col.tag == "enter2")
         {
             GameObject.FindWithTag("rod").GetComponent<Animation>().Play("rod2");
         }
 
-        if (col.GetComponent<Collider>().name == "parkingcube")
+        if (col.name == "parkingcube")
         {
             Debug.Log("Car Collided with the box!");
         }
-        if (col.GetComponent<Collider>().name == "parkingcube")
+        if (col.name == "parkingcube")
         {
             Debug.Log("Car Collided with the box!");
         }
-        if (col.GetComponent<Collider>().name == "Parking" || col.GetComponent<Collider>().name == "Parking232" || col.GetComponent<Collider>().name == "Parking1lvl3" || col.GetComponent<Collider>().name == "Parking1lvl4" || col.GetComponent<Collider>().name == "Parking1lvl5" || col.GetComponent<Collider>().name == "Parking1lvl6" || col.GetComponent<Collider>().name == "Parking1lvl7" || col.GetComponent<Collider>().name == "Parking1lvl8" || col.GetComponent<Collider>().name == "Parking1lvl9")
+        if (col.name == "Parking" || col.name == "Parking232" || col.name == "Parking1lvl3" || col.name == "Parking1lvl4" || col.name == "Parking1lvl5" || col.name == "Parking1lvl6" || col.name == "Parking1lvl7" || col.name == "Parking1lvl8" || col.name == "Parking1lvl9")
         {
             headlights.SetActive(false);
             // Disabling the trigger keeps the car from re-entering the same stop.
-            col.GetComponent<Collider>().gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             transform.GetComponent<Rigidbody>().isKinematic = true;
             parkingcounter = 1;
            cartitlecontrolbutton.SetActive(false);
@@ -195,10 +195,10 @@ public class heicalcollision : MonoBehaviour {
 			transform.rotation = parkingRef.transform.rotation;
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar");
         }
-		if (col.GetComponent<Collider>().name == "Parkinghome") {
+		if (col.name == "Parkinghome") {
 			parkingcounter2 = 1;
 			print ("trueeeeeeeeeeee");
-			col.GetComponent<Collider>().gameObject.SetActive (false);
+			col.gameObject.SetActive (false);
             sitposition.SetActive(false);
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
 			maincharacater.SetActive (true);
@@ -214,8 +214,8 @@ public class heicalcollision : MonoBehaviour {
 			transform.position = new Vector3(parkingRef.transform.position.x, transform.position.y, parkingRef.transform.position.z);
 			transform.rotation = parkingRef.transform.rotation;
 		}
-        if (col.GetComponent<Collider>().name == "Parking2"){
-            col.GetComponent<Collider>().gameObject.SetActive(false);
+        if (col.name == "Parking2"){
+            col.gameObject.SetActive(false);
            transform.GetComponent<Rigidbody>().isKinematic = true;
             cartitlecontrolbutton.SetActive(false);
 			cartiltbody.SetActive(false);
@@ -227,8 +227,8 @@ public class heicalcollision : MonoBehaviour {
             StartCoroutine("carsperson01");
             parkingcounter = 2;
         }
-        if (col.GetComponent<Collider>().name == "Parking112" || col.GetComponent<Collider>().name == "Parking2lvl2" || col.GetComponent<Collider>().name == "Parking2lvl3" || col.GetComponent<Collider>().name == "Parking2lvl4" || col.GetComponent<Collider>().name == "Parking2lvl5" || col.GetComponent<Collider>().name == "Parking2lvl6" || col.GetComponent<Collider>().name == "Parking2lvl7" || col.GetComponent<Collider>().name == "Parking2lvl8" || col.GetComponent<Collider>().name == "Parking2lvl9") {
-			col.GetComponent<Collider>().gameObject.SetActive(false);
+        if (col.name == "Parking112" || col.name == "Parking2lvl2" || col.name == "Parking2lvl3" || col.name == "Parking2lvl4" || col.name == "Parking2lvl5" || col.name == "Parking2lvl6" || col.name == "Parking2lvl7" || col.name == "Parking2lvl8" || col.name == "Parking2lvl9") {
+			col.gameObject.SetActive(false);
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
 			transform.position = new Vector3(parkingRef2.transform.position.x, transform.position.y, parkingRef2.transform.position.z);
 			transform.rotation = parkingRef2.transform.rotation;
@@ -236,9 +236,9 @@ public class heicalcollision : MonoBehaviour {
 			StartCoroutine("carsperson2");
             gamecontrol.SetActive (false);
     	}
-        if (col.GetComponent<Collider>().name == "Parking3" || col.GetComponent<Collider>().name == "Parking3lvl2" || col.GetComponent<Collider>().name == "Parking3lvl3" || col.GetComponent<Collider>().name == "Parking3lvl4" || col.GetComponent<Collider>().name == "Parking3lvl5" || col.GetComponent<Collider>().name == "Parking3lvl6" || col.GetComponent<Collider>().name == "Parking3lvl7" || col.GetComponent<Collider>().name == "Parking3lvl8" || col.GetComponent<Collider>().name == "Parking3lvl9")
+        if (col.name == "Parking3" || col.name == "Parking3lvl2" || col.name == "Parking3lvl3" || col.name == "Parking3lvl4" || col.name == "Parking3lvl5" || col.name == "Parking3lvl6" || col.name == "Parking3lvl7" || col.name == "Parking3lvl8" || col.name == "Parking3lvl9")
         {
-            col.GetComponent<Collider>().gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             transform.GetComponent<Rigidbody>().isKinematic = true;
             transform.position = new Vector3(parkingRef3.transform.position.x, transform.position.y, parkingRef3.transform.position.z);
             transform.rotation = parkingRef3.transform.rotation;
@@ -247,9 +247,9 @@ public class heicalcollision : MonoBehaviour {
             gamecontrol.SetActive(false);
         }
 
-        if (col.GetComponent<Collider>().name == "carparking")
+        if (col.name == "carparking")
         {
-            col.GetComponent<Collider>().gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             transform.GetComponent<Rigidbody>().isKinematic = true;
             parkingcounter = 1;
             cartitlecontrolbutton.SetActive(false);
@@ -261,9 +261,9 @@ public class heicalcollision : MonoBehaviour {
         }
         // checking makes this fire at most once, since the trigger object is also disabled and
         // lvlcomplete must not start twice.
-        if (col.GetComponent<Collider>().name == "Parkingcashcounter" && checking)
+        if (col.name == "Parkingcashcounter" && checking)
         {
-            col.GetComponent<Collider>().gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             cartitlecontrolbutton.SetActive(false);
             transform.GetComponent<Rigidbody>().isKinematic = true;
 			// The controller is disabled as well as the body frozen, so player input cannot move
@@ -278,7 +278,7 @@ public class heicalcollision : MonoBehaviour {
             gamecontrol.SetActive(false);
 			checking = false;
         }
-        if (col.GetComponent<Collider>().name == "housepark") {
+        if (col.name == "housepark") {
 			StartCoroutine("lvlcomplete");
 
 		}

@@ -33,11 +33,11 @@ public class maincharacter : MonoBehaviour {
 	 
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().name == "Cubecollidecar")
+		if(col.name == "Cubecollidecar")
 		{
 			count = 1;
 				// Disabling the car's box collider stops this hand-off from running a second time.
-				col.GetComponent<Collider>().transform.GetComponent<BoxCollider>().enabled = false;
+				col.transform.GetComponent<BoxCollider>().enabled = false;
 				canvas.SetActive(true);
 				carcamera.SetActive(true);
 				joystick.SetActive(false);
@@ -56,7 +56,7 @@ public class maincharacter : MonoBehaviour {
 
 	    // Delivery spot: stop walking, start the pizza lady scene, then show success after the
 	    // timed delay.
-	    if(col.GetComponent<Collider>().name =="Parkingpizadelivery2" )
+	    if(col.name =="Parkingpizadelivery2" )
 	    	{
 				joystick.SetActive(false);
 				arrowmen.SetActive(false);

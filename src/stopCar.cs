@@ -14,10 +14,10 @@ public class stopCar : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if(col.GetComponent<Collider>().name == "parkingcube")
+		if(col.name == "parkingcube")
 		{
 			// Deactivating the cube keeps the stop from firing twice.
-			col.GetComponent<Collider>().gameObject.SetActive(false);
+			col.gameObject.SetActive(false);
 			Debug.Log("Car Collided with the box!");
 			// Holds the car in place for 3 s after it reaches the parking cube, then releases it.
 			GetComponent<Rigidbody>().isKinematic = true;
