@@ -12,10 +12,10 @@ public class Detection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
+        Vector3 up = transform.TransformDirection(Vector3.up);
         // The ray runs down along the object's own up axis, so it still points at the ground after
         // the object tilts. Its range is 20 units.
-        if (Physics.Raycast(transform.position, -fwd, out hit,20))
+        if (Physics.Raycast(transform.position, -up, out hit,20))
         {
             // The status flag makes the snap happen once. The object keeps its height, takes x, z
             // and rotation from parkingRef, and goes kinematic so physics cannot move it off the

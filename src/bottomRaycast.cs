@@ -36,11 +36,11 @@ public class bottomRaycast : MonoBehaviour {
 
 		
 
-		// The name says "right", but the vector points down, 1.5 units long in local space.
-		Vector3 right = transform.TransformDirection(Vector3.down*1.5f);
+		// Points down, 1.5 units long in local space.
+		Vector3 down = transform.TransformDirection(Vector3.down*1.5f);
 		// The offset is added in world space, so it does not turn when the object rotates.
-		Debug.DrawRay(transform.position + frontoffSets, right, Color.red);
-		if(Physics.Raycast(transform.position + frontoffSets, right, out hit, 1.5f))
+		Debug.DrawRay(transform.position + frontoffSets, down, Color.red);
+		if(Physics.Raycast(transform.position + frontoffSets, down, out hit, 1.5f))
 		{
 			
 			// The check turns itself off after a crash, so a contact that lasts several frames
@@ -77,11 +77,11 @@ public class bottomRaycast : MonoBehaviour {
 		// when both objects have rigidbodies.
 		if(Effect && fighter)
 		{
-			GameObject efk = (GameObject)Instantiate(Effect, fighter.transform.position,  fighter.transform.rotation);
-			if(fighter.GetComponent<Rigidbody>()  && efk.GetComponent<Rigidbody>())
+			GameObject effect = (GameObject)Instantiate(Effect, fighter.transform.position,  fighter.transform.rotation);
+			if(fighter.GetComponent<Rigidbody>()  && effect.GetComponent<Rigidbody>())
 			{
-			efk.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
-			efk.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
+			effect.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
+			effect.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
 			}
 		}
 

@@ -67,11 +67,11 @@ public class frontRaycast : MonoBehaviour {
 	{
 		if(Effect && fighter)
 		{
-			GameObject efk = (GameObject)Instantiate(Effect, fighter.transform.position,  fighter.transform.rotation);
-			if(fighter.GetComponent<Rigidbody>()  && efk.GetComponent<Rigidbody>())
+			GameObject effect = (GameObject)Instantiate(Effect, fighter.transform.position,  fighter.transform.rotation);
+			if(fighter.GetComponent<Rigidbody>()  && effect.GetComponent<Rigidbody>())
 			{
-				efk.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
-				efk.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
+				effect.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
+				effect.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
 			}
 		}
 		

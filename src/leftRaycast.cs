@@ -26,10 +26,10 @@ public class leftRaycast : MonoBehaviour {
 	void Update () {
         // TransformDirection keeps the ray relative to the object's rotation. The ×15 length
         // matches the Raycast max distance.
-        Vector3 fhit = transform.TransformDirection(Vector3.left * 15);
-        Debug.DrawRay(transform.position + frontoffSets, fhit, Color.red);
+        Vector3 left = transform.TransformDirection(Vector3.left * 15);
+        Debug.DrawRay(transform.position + frontoffSets, left, Color.red);
         // The offset is added in world space, so it does not rotate with the object.
-        if (Physics.Raycast(transform.position + frontoffSets, fhit, out hit, 15))
+        if (Physics.Raycast(transform.position + frontoffSets, left, out hit, 15))
         {
             if (hit.collider.tag == "crash")
             {
@@ -52,13 +52,13 @@ public class leftRaycast : MonoBehaviour {
     {
         if (Effect && fighter)
         {
-            GameObject cEffect = Instantiate(Effect, fighter.transform.position, fighter.transform.rotation) as GameObject;
-            if (fighter.GetComponent<Rigidbody>() && cEffect.GetComponent<Rigidbody>())
+            GameObject effect = Instantiate(Effect, fighter.transform.position, fighter.transform.rotation) as GameObject;
+            if (fighter.GetComponent<Rigidbody>() && effect.GetComponent<Rigidbody>())
             {
-                cEffect.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
+                effect.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
                 // Random spin so the spawned effect tumbles. The torque scale is a random integer
                 // from 100 to 1999.
-                cEffect.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
+                effect.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
             }
         }
         // Children 2 and 3 are assumed to exist; fewer children throws here.

@@ -48,11 +48,11 @@ public class topRaycas : MonoBehaviour {
     {
         if (Effect && fighter)
         {
-            GameObject deadFighter = (GameObject)Instantiate(Effect, fighter.transform.position, fighter.transform.rotation);
-            if (fighter.GetComponent<Rigidbody>() && deadFighter.GetComponent<Rigidbody>())
+            GameObject effect = (GameObject)Instantiate(Effect, fighter.transform.position, fighter.transform.rotation);
+            if (fighter.GetComponent<Rigidbody>() && effect.GetComponent<Rigidbody>())
             {
-                deadFighter.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
-                deadFighter.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
+                effect.GetComponent<Rigidbody>().velocity = fighter.GetComponent<Rigidbody>().velocity;
+                effect.GetComponent<Rigidbody>().AddTorque(Random.rotation.eulerAngles * Random.Range(100, 2000));
             }
             
         }
