@@ -12,14 +12,14 @@ public class CollisionDetection : MonoBehaviour
     public GameObject[] cashAnim;
     public TextMesh tmCash;
     private static bool val2;
-    private static bool val = false;
+    private static bool rewardPaid = false;
 
     // Use this for initialization
     void Start()
     {
         // The flags are static and survive scene loads, so they are cleared when each scene
         // starts.
-        val = false;
+        rewardPaid = false;
         val2 = false;
 
         playerCube.SetActive(false);
@@ -39,11 +39,11 @@ public class CollisionDetection : MonoBehaviour
             Debug.Log(hit.collider.name);
             // Contacts are reported every frame while touching, so this flag makes sure the reward
             // is paid only once.
-            if (!val)
+            if (!rewardPaid)
             {
                 PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash") + 100);
                 tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-                val = true;
+                rewardPaid = true;
                 // Freezes the game. GameDialogs.Start sets the time scale back to 1 when the next
                 // scene loads.
                 Time.timeScale = 0;

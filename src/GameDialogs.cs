@@ -90,11 +90,11 @@ public class GameDialogs : MonoBehaviour {
     /// <summary>
     /// Passing true shows the pause screen and hides the vehicle controls, so the flag is inverted.
     /// </summary>
-    public void Dia_Paused(bool a)
+    public void Dia_Paused(bool show)
     {
-        paused.SetActive(a);
-        allBG.SetActive(a);
-        DisableVehControls(!a);
+        paused.SetActive(show);
+        allBG.SetActive(show);
+        DisableVehControls(!show);
     }
 
     public void Dia_GameOver()
@@ -119,7 +119,7 @@ public class GameDialogs : MonoBehaviour {
     /// Passing true turns the controls back on. The scene index picks the control set: robot and
     /// car levels, plane levels, or truck levels. In other scenes nothing changes.
     /// </summary>
-    public void DisableVehControls(bool a)
+    public void DisableVehControls(bool enable)
     {
         if (Application.loadedLevel == 3
              || Application.loadedLevel == 6
@@ -132,17 +132,17 @@ public class GameDialogs : MonoBehaviour {
             // Only the controls of whichever form is active, robot or car, are toggled.
             if (TimeController.isCar == false)
             {
-                carConverButton.SetActive(a);
-                robot.GetComponent<RadarSystem>().enabled = a;
-                joyStick.SetActive(a);
+                carConverButton.SetActive(enable);
+                robot.GetComponent<RadarSystem>().enabled = enable;
+                joyStick.SetActive(enable);
             }
             else if (TimeController.isCar == true)
             {
-                car.GetComponent<RadarSystem>().enabled = a;
-                carControls.SetActive(a);
+                car.GetComponent<RadarSystem>().enabled = enable;
+                carControls.SetActive(enable);
                 if (TimeController.isTruck == false)
                 {
-                    robootConvertButton.SetActive(a);
+                    robootConvertButton.SetActive(enable);
                 }
             }
         }
@@ -151,14 +151,14 @@ public class GameDialogs : MonoBehaviour {
                 || Application.loadedLevel == 13
                 || Application.loadedLevel == 17)
         {
-            planebagControll.GetComponent<Image>().enabled = a;
-            planebreakControll.GetComponent<Image>().enabled = a;
-            planehandleControll.GetComponent<Image>().enabled = a;
-            planeleftControll.GetComponent<Image>().enabled = a;
-            planerightControll.GetComponent<Image>().enabled = a;
+            planebagControll.GetComponent<Image>().enabled = enable;
+            planebreakControll.GetComponent<Image>().enabled = enable;
+            planehandleControll.GetComponent<Image>().enabled = enable;
+            planeleftControll.GetComponent<Image>().enabled = enable;
+            planerightControll.GetComponent<Image>().enabled = enable;
             // The propeller is looked up by name on every call, so a scene object named
             // "AircraftPropeller" must exist in these levels.
-            GameObject.Find("AircraftPropeller").GetComponent<RadarSystem>().enabled = a;
+            GameObject.Find("AircraftPropeller").GetComponent<RadarSystem>().enabled = enable;
         }
         else if (Application.loadedLevel == 4
                 || Application.loadedLevel == 8
@@ -168,22 +168,22 @@ public class GameDialogs : MonoBehaviour {
             // In these levels the truck check comes first, ahead of the car and robot checks.
             if (TimeController.isTruck == true)
             {
-                truck.GetComponent<RadarSystem>().enabled = a;
-                carControls.SetActive(a);
+                truck.GetComponent<RadarSystem>().enabled = enable;
+                carControls.SetActive(enable);
             }
             else if (TimeController.isCar == false)
             {
-                carConverButton.SetActive(a);
-                robot.GetComponent<RadarSystem>().enabled = a;
-                joyStick.SetActive(a);
+                carConverButton.SetActive(enable);
+                robot.GetComponent<RadarSystem>().enabled = enable;
+                joyStick.SetActive(enable);
             }
             else if (TimeController.isCar == true)
             {
-                car.GetComponent<RadarSystem>().enabled = a;
-                carControls.SetActive(a);
+                car.GetComponent<RadarSystem>().enabled = enable;
+                carControls.SetActive(enable);
                 if (TimeController.isTruck == false)
                 {
-                    robootConvertButton.SetActive(a);
+                    robootConvertButton.SetActive(enable);
                 }
             }
         }

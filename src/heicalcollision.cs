@@ -60,7 +60,7 @@ public class heicalcollision : MonoBehaviour {
     public TextMesh curentbalval;
     public TextMesh totalbalval;
     public TextMesh lvlbonusval;
-    int totalbal;
+    int pizzaCount;
     int totalnetamount;
     Camera cam;
     //Damage
@@ -117,22 +117,22 @@ public class heicalcollision : MonoBehaviour {
         parkingcounter2 = 0;
         totalnetamount = 0;
         chk1 = false;
-        totalbal = 0;
+        pizzaCount = 0;
         p = false;
         pizzaboy = false;
         GameObject.FindWithTag("pause").SetActive(true);
         cam = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
-        b = false;
+        enimStarted = false;
     }
 
-    bool b;
+    bool enimStarted;
     // Update is called once per frame
     void Update()
     {
-        if (TimeController.levelCompl && !b)
+        if (TimeController.levelCompl && !enimStarted)
         {
-            // b keeps enim to one start while levelCompl stays true.
-            b = true;
+            // enimStarted keeps enim to one start while levelCompl stays true.
+            enimStarted = true;
             StartCoroutine("enim");
 
         }
@@ -454,8 +454,8 @@ public class heicalcollision : MonoBehaviour {
         GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
         // Every pizza counts the same. For example, 2 small, 1 medium and 3 large make 6 pizzas,
         // worth 54 at 9 each.
-        totalbal = checklistSelect.countsmallpiza + checklistSelect.countMediumpiza + checklistSelect.countlargepiza;
-        totalnetamount = totalbal*9;
+        pizzaCount = checklistSelect.countsmallpiza + checklistSelect.countMediumpiza + checklistSelect.countlargepiza;
+        totalnetamount = pizzaCount*9;
         // The expense, current and total balance fields are used to show the small, medium and
         // large counts.
         expenseval.text = checklistSelect.countsmallpiza.ToString();
