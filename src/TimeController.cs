@@ -111,7 +111,7 @@ public class TimeController : MonoBehaviour {
 		
 		levelCompl = false;
 		
-		// For example, scene 3 gets 180 seconds and scene 22 gets 220.
+		// For example, scene 3 gets 200 seconds and scene 22 gets 220.
 		timeToCompleteLevel = timeToCompleteLevels[Application.loadedLevel];
 		checkIt = false;
 

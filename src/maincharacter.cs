@@ -76,7 +76,7 @@ public class maincharacter : MonoBehaviour {
 		}
     IEnumerator lvlcomplete2()
     {
-		      // Real-time wait before freezing time; Time.timeScale is 0 afterwards, so anything
+		      // Scaled wait before freezing time; Time.timeScale is 0 afterwards, so anything
 		      // scaled stops until the dialog changes it.
 		      yield return new WaitForSeconds(10.2f);
 		      Time.timeScale = 0;
