@@ -59,6 +59,28 @@ public class MenuTests
 		Assert.Contains("Application.Quit", Play.Log(() => Play.Click(menu.yes)));
 	}
 
+	[Fact]
+	public void ExitClickOpensTheExitDialogAndNoClosesIt()
+	{
+		var menu = Menu();
+		Play.Click(menu.exit);
+
+		Assert.True(menu.dialogexit.activeSelf);
+		Assert.False(menu.play.activeSelf || menu.fb.activeSelf || menu.moreapps.activeSelf);
+		Play.Click(menu.no);
+		Assert.False(menu.dialogexit.activeSelf);
+		Assert.True(menu.play.activeSelf && menu.fb.activeSelf && menu.moreapps.activeSelf);
+	}
+
+	[Fact]
+	public void BtnPlayLoadsTheLevelSelection()
+	{
+		Menu().gameObject.AddComponent<MainButtons>().Btn_Play();
+		Play.Frames(1);
+
+		Assert.Equal(2, Application.loadedLevel);
+	}
+
 	static LevelSelection Selection(int saved)
 	{
 		PlayerPrefs.SetInt("LevelOpen", saved);

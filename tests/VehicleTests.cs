@@ -126,6 +126,26 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void Des4CubeEndsLevel7WithTheSuccessDialogAfterOneSecond()
+	{
+		CarLoading loading = null;
+		Play.Load(7, () =>
+		{
+			Play.Dialogs();
+			loading = Play.Fill(Scenes.Obj("yellowPoliceCar").AddComponent<CarLoading>());
+			loading.gameObject.AddComponent<Rigidbody>();
+		});
+		var des4Cube = Scenes.Box("des4Cube", 0, 0, null, 50);
+		loading.gameObject.SendMessage("OnTriggerEnter", des4Cube.GetComponent<Collider>());
+		var success = Play.MainCamera.GetComponent<GameDialogs>().success;
+
+		Play.Frames(3, 0.3f);
+		Assert.False(success.activeSelf);
+		Play.Frames(1);
+		Assert.True(success.activeSelf);
+	}
+
+	[Fact]
 	public void HeightCubesToggleEachOtherAndTheChaseCameraHeight()
 	{
 		var c = Load<CarLoading>(3);
